@@ -1,0 +1,38 @@
+using System.Windows.Forms;
+using Telerik.OpenAccess.DSW.Core.AddinInstaller;
+using Telerik.OpenAccess.DSW.Core.DALDependency;
+using Telerik.OpenAccess.DSW.Core.ProjectDependency;
+using Telerik.OpenAccess.DSW.OA.CodeGeneration;
+
+namespace DSWAddIn {
+    /// <summary>
+    /// Common base for wizard pages. MDIParent moves between pages with NavigateToNextScreen.
+    /// </summary>
+    public class FormBase : Form {
+        public FormBase()
+            : base()
+        {
+            // initialize property to avoid problems with looks of the pictures
+            this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);  
+        }
+
+        /// <summary>
+        /// Steps are initialized before the picker is created, and MDIParent then loads
+        /// WizardForms[0] right after this call.
+        /// </summary>
+        public void InitializeFirstScreen(IDAL dalFactory, IVSSolution solutionObject, WizardStepsHelper helper, IAddin addin) {
+            helper.InitializeSteps();
+            helper.CustomerDALPickerFrom = new CustomerDALPicker(dalFactory, solutionObject, helper, addin);
+        }
+
+        /// <summary>
+        /// Base navigation method. Overriden methods in child classes call the ones in this base class after it has been checked that everything is Ok with the parameters
+        /// </summary>
+        /// <returns></returns>
+        public virtual bool NavigateToNextScreen()
+        {
+            // Always true, so a page that does not override this never blocks Next.
+            return true;
+        }
+    }
+}
