@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Telerik.OpenAccess.DSW.Core.AddinInstaller;
 using Telerik.OpenAccess.DSW.Core.DALDependency;
 using Telerik.OpenAccess.DSW.Core.ProjectDependency;
-using Telerik.OpenAccess.DSW.OA.CodeGeneration;
 
 namespace DSWAddIn {
     /// <summary>

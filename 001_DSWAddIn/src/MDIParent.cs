@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Telerik.OpenAccess.DSW.Core.ProjectDependency;
 using Telerik.OpenAccess.DSW.Core.DALDependency;
-using Telerik.OpenAccess.DSW.OA.CodeGeneration;
 using Telerik.OpenAccess.DSW.OpenAccessEntity;
-using Telerik.OpenAccess.DSW.Core.Generation;
 using Telerik.OpenAccess.DSW.Core.AddinInstaller;
 
 

@@ -9,7 +9,6 @@ using Telerik.OpenAccess.DSW.Core.DALDependency;
 using Telerik.OpenAccess.DSW.Core.ProjectDependency;
 using Telerik.OpenAccess.DSW.OpenAccessEntity.Discoverer;
 using Telerik.OpenAccess.DSW.Providers;
-using Telerik.OpenAccess.DSW.Providers.ARD;
 using Telerik.OpenAccess.DSW.Providers.Results.ResultFile;
 using Telerik.OpenAccess.DSW.Providers.Results.ResultProjects;
 using Telerik.OpenAccess.DSW.Providers.ConfigEditor;

@@ -1,8 +1,5 @@
 using Telerik.OpenAccess.DSW.Core.ProjectDependency;
 using Telerik.OpenAccess.DSW.Providers.Parameters;
-using Telerik.OpenAccess.DSW.Core.DependencyProvider;
-using Telerik.OpenAccess.DSW.Core.Common;
-using Telerik.OpenAccess.DSW.Core.Database;
 
 
 namespace Telerik.OpenAccess.DSW.Providers.ADS

@@ -10,7 +10,6 @@ using Telerik.OpenAccess.DSW.OpenAccessEntity.Discoverer;
 using Telerik.OpenAccess.DSW.Providers.APS.TemplatesParameters;
 using Telerik.OpenAccess.DSW.Providers.ConfigEditor;
 using Telerik.OpenAccess.DSW.Core.AddinInstaller;
-using Telerik.OpenAccess.DSW.Core.ProjectInstaller;
 using Telerik.OpenAccess.DSW.Providers.Results.ResultProjects;
 using Telerik.OpenAccess.DSW.Providers.Results.ResultFile;
 

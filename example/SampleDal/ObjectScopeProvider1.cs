@@ -1,0 +1,6 @@
+namespace SampleDal
+{
+    public class ObjectScopeProvider1 : Telerik.OpenAccess.Util.IObjectScopeProvider
+    {
+    }
+}
