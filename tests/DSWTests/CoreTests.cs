@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Telerik.OpenAccess.DSW.Common;
+using Telerik.OpenAccess.DSW.OpenAccessEntity;
+using Telerik.OpenAccess.DSW.Providers.ConfigEditor;
+using Telerik.OpenAccess.DSW.Providers.WES;
+using Telerik.OpenAccess.DSW.Core.AddinInstaller;
+using Telerik.OpenAccess.DSW.Core.ProjectDependency;
+using Xunit;
+
+namespace DSWTests
+{
+    public class CoreTests
+    {
+        private static string TempFile(string content)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".config");
+            File.WriteAllText(path, content);
+            return path;
+        }
+
+        [Fact]
+        public void ConcreteDalCopiesTheDalWithTheAssembliesBesideIt()
+        {
+            string tempPath = SampleDal.Dal.TempPath;
+
+            Assert.Equal("SampleDal.dll", Path.GetFileName(tempPath));
+            Assert.True(File.Exists(tempPath));
+            Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(tempPath), "Telerik.OpenAccess.dll")));
+            Assert.StartsWith(PublicKeys.AppStore.Replace('\\', '/'), tempPath.Replace('\\', '/'));
+        }
+
+        [Fact]
+        public void GetDependenciesGivesTheEntitiesThePropertiesReferTo()
+        {
+            var entities = SampleDal.Dal.Entities;
+
+            Assert.Equal(new[] { "Product" }, SampleDal.Dal.GetDependencies(entities.Take(1).ToList()).Select(e => e.ClassName));
+            // Product refers to Category and to its OrderItems; nothing removes repeats.
+            Assert.Equal(new[] { "Category", "OrderItem", "Product" }, SampleDal.Dal.GetDependencies(entities.Skip(1).ToList()).Select(e => e.ClassName));
+        }
+
+        [Fact]
+        public void ConnectionStringConfigurationCopiesTheDalConnectionStrings()
+        {
+            string webConfig = TempFile("<configuration><connectionStrings><add name=\"SampleConnection\" connectionString=\"old\" /><add name=\"Other\" connectionString=\"kept\" /></connectionStrings></configuration>");
+            string dalConfig = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SampleDal.dll.config");
+
+            new ConnectionStringConfiguration(null).Edit(webConfig, dalConfig);
+
+            var adds = XDocument.Load(webConfig).Root.Element("connectionStrings").Elements("add").ToList();
+            Assert.Equal(new[] { "Other", "SampleConnection" }, adds.Select(a => (string)a.Attribute("name")));
+            Assert.Contains("initial catalog=Sample", (string)adds[1].Attribute("connectionString"));
+        }
+
+        [Fact]
+        public void ServiceModelConfigurationMergesTheBodyTemplateIntoWebConfig()
+        {
+            var provider = new WCFEndPointProvider(SampleDal.Dal, VsObjectKind.CSharpWebApplicationProjectType, new Addin10());
+            typeof(WCFEndPointProvider).GetProperty("BodyTemplate").SetValue(provider,
+                "<system.serviceModel><services><service name=\"Shop.Service\" /></services></system.serviceModel>", null);
+            string webConfig = TempFile("<configuration><system.serviceModel><services><service name=\"Old\" /></services></system.serviceModel></configuration>");
+
+            new ServiceModelConfiguration(provider).Edit(webConfig, null);
+
+            var services = XDocument.Load(webConfig).Root.Element("system.serviceModel").Element("services").Elements("service");
+            Assert.Equal(new[] { "Old", "Shop.Service" }, services.Select(s => (string)s.Attribute("name")));
+        }
+
+        [Fact]
+        public void WriteContentToFileKeepsOneXmlRootWhenAppending()
+        {
+            string path = TempFile(string.Empty);
+
+            IOHelper.WriteContentToFile(path, "<a />", false, true);
+            IOHelper.WriteContentToFile(path, "<b />", true, true);
+
+            Assert.Equal("<OpenAccess.DSW><a /><b /></OpenAccess.DSW>", File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void TableNamesMatchEntityNamesAcrossPluralsSpacesAndCase()
+        {
+            Assert.True(MetaDataHelper.CheckEqualityOfTableName("Categories", "Category"));
+            Assert.True(MetaDataHelper.CheckEqualityOfTableName("Category", "Categories"));
+            Assert.True(MetaDataHelper.CheckEqualityOfTableName("orderitems", "Order Item"));
+            Assert.True(MetaDataHelper.CheckEqualityOfTableName("PRODUCT", "product"));
+            Assert.False(MetaDataHelper.CheckEqualityOfTableName("Products", "Category"));
+        }
+
+        [Fact]
+        public void ToPluralFollowsTheEndingOfTheWord()
+        {
+            Assert.Equal(new[] { "Cities", "Classes", "Items" }, new[] { "City", "Class", "Item" }.Select(w => w.ToPlural()));
+        }
+    }
+}
