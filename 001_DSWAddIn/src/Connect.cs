@@ -343,7 +343,7 @@ namespace DSWAddIn
         /// Returns the first ".config" item among the project's top-level items, or an empty string
         /// when none exists; nested folders are not searched.
         /// </summary>
-        private string GetConfigFilePath(Project project)
+        internal static string GetConfigFilePath(Project project)
         {
             string path = string.Empty;
 

@@ -16,6 +16,16 @@ namespace DSWAddIn {
         }
 
         /// <summary>
+        /// The wizard window that hosts this page. Windows Forms under Mono refuses a form with an
+        /// MDI parent in a panel's controls, so a page is hosted as a form that is not top-level.
+        /// </summary>
+        public new Form MdiParent
+        {
+            get { return TopLevel ? null : base.ParentForm; }
+            set { TopLevel = value == null; }
+        }
+
+        /// <summary>
         /// Steps are initialized before the picker is created, and MDIParent then loads
         /// WizardForms[0] right after this call.
         /// </summary>
@@ -32,6 +42,16 @@ namespace DSWAddIn {
         {
             // Always true, so a page that does not override this never blocks Next.
             return true;
+        }
+
+        /// <summary>
+        /// Adds a caption and its input control below each other, top at the given offset.
+        /// </summary>
+        protected void AddField(string caption, Control input, int top)
+        {
+            Controls.Add(new Label { Text = caption, Left = 10, Top = top, Width = 500 });
+            input.SetBounds(10, top + 22, 400, input.Height);
+            Controls.Add(input);
         }
     }
 }

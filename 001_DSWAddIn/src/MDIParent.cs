@@ -70,7 +70,7 @@ namespace DSWAddIn {
         private void InitializeGraphics(IAddin addin) {
             // Both files are read from the add-in graphics folder when the form is built, so a
             // missing file makes construction throw.
-            tableLayoutPanel1.BackgroundImage = new Bitmap(String.Format("{0}\\DSW Background.BMP", addin.GraphicsFoldePath));
+            tableLayoutPanel1.BackgroundImage = new Bitmap(System.IO.Path.Combine(addin.GraphicsFoldePath, "DSW Background.BMP"));
             Icon = new Icon(String.Format("{0}\\EmptyDSW.ico", addin.GraphicsFoldePath));
 
         }
