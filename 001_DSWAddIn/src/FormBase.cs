@@ -17,12 +17,34 @@ namespace DSWAddIn {
 
         /// <summary>
         /// The wizard window that hosts this page. Windows Forms under Mono refuses a form with an
-        /// MDI parent in a panel's controls, so a page is hosted as a form that is not top-level.
+        /// MDI parent in a panel's controls, so a page is hosted as a form that is not top-level;
+        /// and as it disables the pages already shown when the wizard opens as a dialog, they are
+        /// enabled again once the wizard shows.
         /// </summary>
         public new Form MdiParent
         {
             get { return TopLevel ? null : base.ParentForm; }
-            set { TopLevel = value == null; }
+            set
+            {
+                if (TopLevel && value != null)
+                {
+                    value.Shown += (sender, e) => { Enabled = false; Enabled = true; };
+                }
+                TopLevel = value == null;
+            }
+        }
+
+        /// <summary>
+        /// Under Mono a hidden page keeps its cell of the wizard's table, and the next page would
+        /// go to another cell; so a page that is hidden leaves the table.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            base.SetVisibleCore(value);
+            if (!value && Parent is TableLayoutPanel)
+            {
+                Parent.Controls.Remove(this);
+            }
         }
 
         /// <summary>

@@ -48,6 +48,10 @@ namespace DSWAddIn
             feedName.TextChanged += (sender, e) => { if (entity != null) entity.EntityName = feedName.Text; };
             titleProperty.SelectedIndexChanged += (sender, e) => MarkProperty(titleProperty, true);
             descriptionProperty.SelectedIndexChanged += (sender, e) => MarkProperty(descriptionProperty, false);
+            if (entities.Count > 0)
+            {
+                entityList.SelectedIndex = 0;
+            }
         }
 
         public string ServiceName
