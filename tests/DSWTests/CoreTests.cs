@@ -6,9 +6,6 @@ using System.Xml.Linq;
 using Telerik.OpenAccess.DSW.Common;
 using Telerik.OpenAccess.DSW.OpenAccessEntity;
 using Telerik.OpenAccess.DSW.Providers.ConfigEditor;
-using Telerik.OpenAccess.DSW.Providers.WES;
-using Telerik.OpenAccess.DSW.Core.AddinInstaller;
-using Telerik.OpenAccess.DSW.Core.ProjectDependency;
 using Xunit;
 
 namespace DSWTests
@@ -54,20 +51,6 @@ namespace DSWTests
             var adds = XDocument.Load(webConfig).Root.Element("connectionStrings").Elements("add").ToList();
             Assert.Equal(new[] { "Other", "SampleConnection" }, adds.Select(a => (string)a.Attribute("name")));
             Assert.Contains("initial catalog=Sample", (string)adds[1].Attribute("connectionString"));
-        }
-
-        [Fact]
-        public void ServiceModelConfigurationMergesTheBodyTemplateIntoWebConfig()
-        {
-            var provider = new WCFEndPointProvider(SampleDal.Dal, VsObjectKind.CSharpWebApplicationProjectType, new Addin10());
-            typeof(WCFEndPointProvider).GetProperty("BodyTemplate").SetValue(provider,
-                "<system.serviceModel><services><service name=\"Shop.Service\" /></services></system.serviceModel>", null);
-            string webConfig = TempFile("<configuration><system.serviceModel><services><service name=\"Old\" /></services></system.serviceModel></configuration>");
-
-            new ServiceModelConfiguration(provider).Edit(webConfig, null);
-
-            var services = XDocument.Load(webConfig).Root.Element("system.serviceModel").Element("services").Elements("service");
-            Assert.Equal(new[] { "Old", "Shop.Service" }, services.Select(s => (string)s.Attribute("name")));
         }
 
         [Fact]

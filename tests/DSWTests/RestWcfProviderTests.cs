@@ -87,14 +87,16 @@ namespace DSWTests
             WCFEndPointProvider provider;
             Wcf(VsObjectKind.CSharpWebApplicationProjectType, "EntitiesModel", out provider);
             string webConfig = Path.GetTempFileName();
-            File.WriteAllText(webConfig, "<configuration><system.web /></configuration>");
+            File.WriteAllText(webConfig, "<configuration><system.web /><system.serviceModel><services><service name=\"Old\" /></services></system.serviceModel></configuration>");
 
             new ServiceModelConfiguration(provider).Edit(webConfig, null);
 
             XElement root = XDocument.Load(webConfig).Root;
             File.Delete(webConfig);
-            XElement service = root.Element("system.serviceModel").Element("services").Element("service");
-            Assert.Equal("Shop.Web.ShopService", (string)service.Attribute("name"));
+            // The fragment's services join those already there.
+            var services = root.Element("system.serviceModel").Element("services").Elements("service").ToList();
+            Assert.Equal(new[] { "Old", "Shop.Web.ShopService" }, services.Select(e => (string)e.Attribute("name")));
+            XElement service = services[1];
             Assert.Equal("Shop.Web.IShopService", (string)service.Element("endpoint").Attribute("contract"));
             Assert.NotNull(root.Element("system.web"));
         }
