@@ -459,8 +459,7 @@ namespace DSWAddIn
             {
                 // Only web, web deployment, web site and Rssp projects are offered as output
                 // projects.
-                if (item.Kind == VsObjectKind.WebProject || item.Kind == VsObjectKind.WebDeploymentProject
-                    || item.Kind == VsObjectKind.WebSiteProject || item.Kind == VsObjectKind.Rssp)
+                if (IsOutputProject(item))
                 {
                     retValue.Add(new Telerik.OpenAccess.DSW.Presenter.CustomDataSource.CustomerDalPickerSource(item));
                 }

@@ -5,6 +5,7 @@ using EnvDTE80;
 using Extensibility;
 using Microsoft.VisualStudio.CommandBars;
 using Telerik.OpenAccess.DSW.Core.AddinInstaller;
+using Telerik.OpenAccess.DSW.Core.ProjectDependency;
 using Telerik.OpenAccess.DSW.Core.ServicesRegisteration;
 using Telerik.OpenAccess.DSW.Presenter.CustomDataSource;
 
@@ -83,6 +84,15 @@ namespace DSWAddIn
                 AddWebProjectMenuItems(GetCommanControlPopupItem(servicePopup, generateCaption), outputProjects);
                 AddWebProjectMenuItems(GetCommanControlPopupItem(servicePopup, generateForSL3Caption), outputProjects);
             }
+        }
+
+        /// <summary>
+        /// Only web, web deployment, web site and Rssp projects take a generated service.
+        /// </summary>
+        internal static bool IsOutputProject(IVsObject item)
+        {
+            return item.Kind == VsObjectKind.WebProject || item.Kind == VsObjectKind.WebDeploymentProject
+                || item.Kind == VsObjectKind.WebSiteProject || item.Kind == VsObjectKind.Rssp;
         }
 
         /// <summary>

@@ -28,8 +28,7 @@ namespace DSWAddIn
             foreach (IVsObject item in solution.Items)
             {
                 // Web projects take the service; the others are the candidate DALs.
-                if (item.Kind == VsObjectKind.WebProject || item.Kind == VsObjectKind.WebDeploymentProject
-                    || item.Kind == VsObjectKind.WebSiteProject || item.Kind == VsObjectKind.Rssp)
+                if (Connect.IsOutputProject(item))
                 {
                     outputProjects.Items.Add(new CustomerDalPickerSource(item));
                 }
