@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Windows.Forms;
 using Telerik.OpenAccess.DSW.Core.AddinInstaller;
 using Telerik.OpenAccess.DSW.Core.DALDependency;
@@ -44,6 +46,22 @@ namespace DSWAddIn {
             if (!value && Parent is TableLayoutPanel)
             {
                 Parent.Controls.Remove(this);
+            }
+        }
+
+        /// <summary>
+        /// A page loaded before the wizard shows reports itself hidden, so MDIParent leaves it in
+        /// the table; a step page that joins the table therefore hides the step pages still there.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent is TableLayoutPanel && !(this is WizardStepsViewer))
+            {
+                foreach (FormBase page in Parent.Controls.OfType<FormBase>().Where(p => p != this && !(p is WizardStepsViewer)).ToList())
+                {
+                    page.Hide();
+                }
             }
         }
 

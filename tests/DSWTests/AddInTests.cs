@@ -200,7 +200,9 @@ namespace DSWTests
             WhenModal(() => Program.FindControl(ItemMenu, "Run The Wizard", "SampleWeb").Execute(), wizard =>
             {
                 helper = ((MDIParent)wizard).Helper;
-                Assert.True(helper.DataServicePickerForm.Visible);
+                TableLayoutPanel steps = (TableLayoutPanel)helper.DataServicePickerForm.Parent;
+                Assert.Equal(new Control[] { helper.DataServicePickerForm }, steps.Controls.Cast<Control>().Where(c => steps.GetPositionFromControl(c).Column == 1));
+                Assert.False(helper.WizardForms[0].Visible);
                 Click(wizard, "btnExit");
             });
 
