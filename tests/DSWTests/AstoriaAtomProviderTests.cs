@@ -108,6 +108,20 @@ namespace DSWTests
         }
 
         [Fact]
+        public void AtomWritesCSharpIntoAWebApplicationAndRestIntoAWebSite()
+        {
+            // The providers' CSharpLibrary names the C# web application, CSharpWebProject the C# web site.
+            var atom = Atom(VsObjectKind.CSharpWebApplicationProjectType, "EntitiesModel").ProjectFiles;
+            Assert.Contains("Language=\"C#\"", atom["ShopFeeds.svc"].Content);
+            Assert.Contains("public interface IShopFeeds", atom["IShopFeeds.cs"].Content);
+            Assert.Contains("public class ShopFeeds : IShopFeeds", atom["ShopFeeds.svc.cs"].Content);
+            Assert.Contains("namespace Shop.Feeds", atom["DataManager.cs"].Content);
+
+            var rest = RestWcfProviderTests.Rest(VsObjectKind.VSCSharpWebSiteProjectType).ProjectFiles;
+            Assert.Contains("public interface ICollectionService<T>", rest["ICollectionService.cs"].Content);
+        }
+
+        [Fact]
         public void AtomVBWebSiteGetsVBFiles()
         {
             var result = Atom(VsObjectKind.VSVBWebSiteProjectType, "EntitiesModel");

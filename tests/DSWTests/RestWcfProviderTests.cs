@@ -13,7 +13,7 @@ namespace DSWTests
 {
     public class RestWcfProviderTests
     {
-        private static IProviderResultProject Rest(VsObjectKind kind)
+        internal static IProviderResultProject Rest(VsObjectKind kind)
         {
             var provider = new CollectionServicesProvider(SampleDal.Dal, kind, new Addin10());
             provider.Dicoverer = SampleDal.Discoverer;

@@ -2,7 +2,9 @@ namespace Telerik.OpenAccess.DSW.Core.ProjectDependency
 {
     /// <summary>
     /// Kinds of Visual Studio projects. The language kinds are handed to the providers; the item
-    /// kinds tell which projects can take a generated service. Several names stand for one kind.
+    /// kinds tell which projects can take a generated service. Several names stand for one kind:
+    /// the providers' CSharpLibrary and VisualBasicLibrary name the C# and VB web applications,
+    /// CSharpWebProject the C# web site.
     /// </summary>
     public enum VsObjectKind
     {
@@ -22,9 +24,9 @@ namespace Telerik.OpenAccess.DSW.Core.ProjectDependency
         WebSiteProject,
         Rssp,
 
-        CSharpLibrary = CSharpClassLibraryProjectType,
-        VisualBasicLibrary = VBClassLibraryProjectType,
-        CSharpWebProject = CSharpWebApplicationProjectType,
+        CSharpLibrary = CSharpWebApplicationProjectType,
+        VisualBasicLibrary = WSVBWebApplicationProjectType,
+        CSharpWebProject = VSCSharpWebSiteProjectType,
         CS = CSharpWebApplicationProjectType,
         WSCSharpWebApplicationProjectType = CSharpWebApplicationProjectType,
         VisualBasicWeb = WSVBWebApplicationProjectType,
