@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -24,12 +25,11 @@ namespace Telerik.OpenAccess.DSW.Common
             // folder; the handler is never removed and is added again on each construction.
             AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
             AssemblyPath = assemblyPathToLoad;
-            // Null when no reference has that name, and Assembly.Load on the next line then
-            // throws.
+            // Null when no reference has that name; the detection below then reports false.
             DetectedAssemblyName = Assembly.LoadFile(assemblyPathToLoad).GetReferencedAssemblies().FirstOrDefault(ass => ass.Name.Equals(assemblyNameToDetect));
-            // Throws if the referenced version cannot be found, so construction fails instead of
-            // returning an instance.
-            DetectedAssembly = Assembly.Load(DetectedAssemblyName);
+            // A referenced version that cannot be found leaves DetectedAssembly null, so the
+            // instance is still made and DetectVersionCompatibility reports false.
+            DetectVersionCompatibility();
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace Telerik.OpenAccess.DSW.Common
             // Assumes AssemblyPath holds a backslash; without one LastIndexOf returns -1 and
             // Substring throws.
             string path = AssemblyPath.Substring(0, AssemblyPath.LastIndexOf('\\'));
-            string shortname = args.Name.Substring(0, args.Name.IndexOf(','));
+            string shortname = args.Name.Split(',')[0];
             foreach (Assembly ass in AppDomain.CurrentDomain.GetAssemblies())
             {
                 // The trailing comma stops "Lib" from matching "LibExtra"; any already-loaded
@@ -90,7 +90,10 @@ namespace Telerik.OpenAccess.DSW.Common
                     return ass;
                 }
             }
-            return Assembly.LoadFile(path + "\\" + shortname + ".dll");
+            // A name with no file in the folder is left to the other handlers and the default
+            // failure.
+            string file = path + "\\" + shortname + ".dll";
+            return File.Exists(file) ? Assembly.LoadFile(file) : null;
         }
     }
 }

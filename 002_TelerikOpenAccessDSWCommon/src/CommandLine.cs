@@ -34,6 +34,7 @@ namespace Telerik.OpenAccess.DSW.Common
                 run.Close();
                 return true;
             }
+            run.Close();
             return false;
         }
     }

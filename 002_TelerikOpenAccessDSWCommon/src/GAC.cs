@@ -14,6 +14,7 @@ namespace Telerik.OpenAccess.DSW.Common
             Process install = Process.Start(info);
             // Blocks until gacutil exits, and its exit code is not checked.
             install.WaitForExit();
+            install.Close();
         }
 
         public static void Unregister(string assemblyName)
@@ -23,6 +24,7 @@ namespace Telerik.OpenAccess.DSW.Common
             
             Process install = Process.Start(info);
             install.WaitForExit();
+            install.Close();
         }
     }
 }

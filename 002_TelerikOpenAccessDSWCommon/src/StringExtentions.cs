@@ -10,9 +10,9 @@ namespace Telerik.OpenAccess.DSW.Common
         public static string ToPlural(this string value)
         {
             string tempString = value;
-            // Rules are case-sensitive: "City" gives "Cities", "Class" gives "Classes", "Item"
-            // gives "Items"; a null value throws.
-            if (value.EndsWith("y"))
+            // Rules are case-sensitive: "City" gives "Cities", "Day" gives "Days", "Class" gives
+            // "Classes", "Item" gives "Items"; a null value throws.
+            if (value.EndsWith("y") && !Regex.IsMatch(value, "[aeiou]y$"))
             {
                 tempString = value.Remove(value.Length - 1, 1);
                 tempString += "ies";

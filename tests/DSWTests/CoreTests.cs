@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Linq;
 using Telerik.OpenAccess.DSW.Common;
 using Telerik.OpenAccess.DSW.OpenAccessEntity;
@@ -72,6 +73,28 @@ namespace DSWTests
             Assert.True(MetaDataHelper.CheckEqualityOfTableName("orderitems", "Order Item"));
             Assert.True(MetaDataHelper.CheckEqualityOfTableName("PRODUCT", "product"));
             Assert.False(MetaDataHelper.CheckEqualityOfTableName("Products", "Category"));
+        }
+
+        [Fact]
+        public void AssemblyDetectorReportsAMissingReferenceAndLeavesResolutionsItCannotServe()
+        {
+            // The wizard's own library refers to no ORM runtime.
+            var detector = new AssemblyDetector(SampleDal.CopyToTemp(typeof(PublicKeys).Assembly.Location), "Telerik.OpenAccess");
+            Assert.False(detector.DetectVersionCompatibility());
+
+            // A simple name ends in the default failure, and a full one reaches a later handler.
+            Assert.Throws<FileNotFoundException>(() => Assembly.Load("NoSuchAssembly"));
+            Assembly served = typeof(CoreTests).Assembly;
+            ResolveEventHandler other = (sender, e) => e.Name.StartsWith("Served,") ? served : null;
+            AppDomain.CurrentDomain.AssemblyResolve += other;
+            try
+            {
+                Assert.Same(served, Assembly.Load("Served, Version=1.0.0.0"));
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.AssemblyResolve -= other;
+            }
         }
 
         [Fact]

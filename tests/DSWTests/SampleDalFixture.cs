@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using Telerik.OpenAccess.DSW.Common;
 using Telerik.OpenAccess.DSW.Core;
 using Telerik.OpenAccess.DSW.Core.DALDependency;
 using Telerik.OpenAccess.DSW.OpenAccessEntity.Discoverer;
@@ -31,6 +32,19 @@ namespace DSWTests
         public static List<IEntity> Entities()
         {
             return Discoverer.GetEntites();
+        }
+
+        /// <summary>
+        /// A copy of the assembly under a new name in the app store's Temp folder (which other tests
+        /// clear), on a path with the backslashes of the wizard's own paths.
+        /// </summary>
+        public static string CopyToTemp(string assemblyPath)
+        {
+            string folder = PublicKeys.AppStore + @"Temp\";
+            Directory.CreateDirectory(folder);
+            string copy = folder + Guid.NewGuid() + ".dll";
+            File.Copy(assemblyPath, copy);
+            return copy;
         }
 
         private static void Load()
