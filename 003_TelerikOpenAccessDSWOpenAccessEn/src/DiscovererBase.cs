@@ -59,9 +59,14 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
         {
             get
             {
-                // LoadType returns null after showing an error message, so types.Count() throws in
-                // that case.
+                // LoadType returns null after showing an error message; with no types or no ORM
+                // runtime there is no provider to find, so the scope stays empty.
                 Type[] types = this.LoadType(this.SourceAssembly);
+
+                if (types == null || TelerikOpenAccessAssembly == null)
+                {
+                    return objectScope;
+                }
 
                 string objectScopeValue = string.Empty;
 
@@ -230,7 +235,10 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
                 // same error message as an assembly with unresolvable types.
                 AssemblyDetector detector = new AssemblyDetector(this.SourceAssembly.Location, "Telerik.OpenAccess");
 
-                detector.DetectVersionCompatibility();
+                if (!detector.DetectVersionCompatibility())
+                {
+                    throw new CustomExceptions.NullAssemblyReferenceException();
+                }
 
                 return targetassembly.GetTypes();
             }
@@ -269,9 +277,8 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
 
             AssemblyDetector oaVersionDetector = new AssemblyDetector(this.OriginalFilePath, "Telerik.OpenAccess");
 
-            // The detected assembly object is formatted into the path, not a folder name, so this
-            // candidate path is built from its display text.
-            string assemblyPath = string.Format(@"{0}\{1}", oaVersionDetector.DetectedAssembly, assemblyName);
+            // The first candidate is the folder of the ORM runtime the DAL references.
+            string assemblyPath = string.Format(@"{0}\{1}", Path.GetDirectoryName(oaVersionDetector.DetectedAssembly.Location), assemblyName);
 
             // The version to match comes from the ORM assembly the DAL references, so fallback
             // files load only when their version string is identical.
@@ -307,7 +314,7 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
                   return  deletionLibDir;
                 }
             }
-            else if (File.Exists(oaInstallationDir))
+            if (File.Exists(oaInstallationDir))
             {
                  AssemblyName assemblyVersion = AssemblyName.GetAssemblyName(oaInstallationDir);
 
@@ -328,7 +335,7 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
 
             AssemblyDetector oaVersionDetector = new AssemblyDetector(this.OriginalFilePath, "Telerik.OpenAccess");
 
-            string assemblyPath = string.Format(@"{0}\Telerik.OpenAccess.35.Extensions.dll", oaVersionDetector.DetectedAssembly);
+            string assemblyPath = string.Format(@"{0}\Telerik.OpenAccess.35.Extensions.dll", Path.GetDirectoryName(oaVersionDetector.DetectedAssembly.Location));
 
             string bestPathForAssembly = this.GetAssemblyHelper(customerDalAssemblyPath, assemblyPath, oaVersionDetector.DetectedAssemblyName.Version.ToString(), "Telerik.OpenAccess.35.Extensions.dll");
 

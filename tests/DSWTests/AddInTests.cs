@@ -49,7 +49,7 @@ namespace DSWTests
         /// Runs start; when a modal window opens meanwhile, onModal gets it and must close it (a
         /// failure in onModal closes it and is thrown once start returns).
         /// </summary>
-        private static void WhenModal(Action start, Action<Form> onModal)
+        internal static void WhenModal(Action start, Action<Form> onModal)
         {
             Exception failure = null;
             Timer timer = new Timer { Interval = 200 };

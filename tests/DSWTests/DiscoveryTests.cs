@@ -1,5 +1,8 @@
+using System.IO;
 using System.Linq;
+using Telerik.OpenAccess.DSW.Common;
 using Telerik.OpenAccess.DSW.OpenAccessEntity.Discoverer;
+using Telerik.OpenAccess.DSW.OpenAccessEntity.Discoverer.DomainModel;
 using Xunit;
 
 namespace DSWTests
@@ -29,6 +32,35 @@ namespace DSWTests
 
             Assert.True(scope.HasObjectScope);
             Assert.Equal("SampleDal.ObjectScopeProvider1", scope.ObjectScopeName);
+        }
+
+        [Fact]
+        public void ObjectScopeOfAnAssemblyWithoutTheOrmIsEmptyAfterTheMessage()
+        {
+            var discoverer = new DomainModelDiscoverer(SampleDal.CopyToTemp(typeof(PublicKeys).Assembly.Location), typeof(object));
+            SObjectScope scope = new SObjectScope { ObjectScopeName = "unset" };
+            bool messageShown = false;
+
+            AddInTests.WhenModal(() => scope = discoverer.ObjectScope, message => { messageShown = true; message.Close(); });
+
+            Assert.True(messageShown);
+            Assert.False(scope.HasObjectScope);
+        }
+
+        [Fact]
+        public void ARelatedAssemblyIsFoundBesideTheOrmRuntime()
+        {
+            var discoverer = new DomainModelDiscoverer(SampleDal.CopyToTemp(SampleDal.AssemblyPath), typeof(object));
+            string related = Path.Combine(Path.GetDirectoryName(discoverer.TelerikOpenAccessAssembly.Location), "Telerik.OpenAccess.Query.dll");
+            File.Copy(discoverer.TelerikOpenAccessAssembly.Location, related, true);
+            try
+            {
+                Assert.NotNull(discoverer.TelerikOpenAccessQueryAssembly);
+            }
+            finally
+            {
+                File.Delete(related);
+            }
         }
     }
 }
