@@ -84,6 +84,8 @@ namespace DSWAddIn {
             wizardStepsViewer.ActiveFormName = form.Name;
             form.NavigateToNextScreen();
             FormBase nextForm = GetNextForm();   
+            // The given form stays behind the shown one, so Back can return to it.
+            btnBack.Enabled = true;
             LoadChildForm(1, 0, nextForm, true);        
         }
 
@@ -287,9 +289,10 @@ namespace DSWAddIn {
                     }
                     break;
                 case "Finish":
-                    // The result of the last step is not checked; the wizard closes either way.
-                    GetCurrentForm().NavigateToNextScreen();
-                    this.Hide();
+                    // As with Next, a false result keeps the wizard open on the last step.
+                    if (GetCurrentForm().NavigateToNextScreen()) {
+                        this.Hide();
+                    }
                     break;
             }
         }
