@@ -76,9 +76,9 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
                     // The provider interface is matched by full name rather than Type identity,
                     // because the DAL may bind to a different load of the ORM assembly than the
                     // one returned here.
-                    Type type_objectscopeProvider = TelerikOpenAccessAssembly.GetType("Telerik.OpenAccess.Util.IObjectScopeProvider");
-                    Type temp = t.GetInterfaces().Where(x => x.FullName == type_objectscopeProvider.FullName).FirstOrDefault();
-                    if (temp != null)
+                    Type objectScopeProviderType = TelerikOpenAccessAssembly.GetType("Telerik.OpenAccess.Util.IObjectScopeProvider");
+                    Type providerInterface = t.GetInterfaces().Where(x => x.FullName == objectScopeProviderType.FullName).FirstOrDefault();
+                    if (providerInterface != null)
                     {
                         // objectScope is a struct field, so this sets the field's copy and the
                         // getter returns a copy; a type implementing the interface after an
@@ -245,7 +245,7 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
             catch
             {
                 // Creating the Manager shows the message box; callers receive null.
-                Manager manager = new Manager("Selected file doesn't contain any valid Telerik OpenAccess entites", "Invalid DAL file!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                new Manager("Selected file doesn't contain any valid Telerik OpenAccess entites", "Invalid DAL file!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 return null;
             }
@@ -264,9 +264,7 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
 
             if (oaVersionDetector.DetectVersionCompatibility())
             {
-                Assembly openAccessAssembly = Assembly.LoadFile(oaVersionDetector.DetectedAssembly.Location);
-                
-                return openAccessAssembly;
+                return Assembly.LoadFile(oaVersionDetector.DetectedAssembly.Location);
             }
                 return null;
         }
@@ -292,12 +290,12 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
             return null;
         }
 
-        private string GetAssemblyHelper(string customerDalAssemblyPath, string assemblyPath, string openAccessVersoin, string assemblyName)
+        private string GetAssemblyHelper(string customerDalAssemblyPath, string assemblyPath, string openAccessVersion, string assemblyName)
         {
 
             // Search order: the computed path first without a version check, then the DAL's own
             // folder, then the installed ORM bin folder under Program Files.
-            string deletionLibDir = string.Format(@"{0}\{1}", Path.GetDirectoryName(customerDalAssemblyPath), assemblyName);
+            string dalFolderAssemblyPath = string.Format(@"{0}\{1}", Path.GetDirectoryName(customerDalAssemblyPath), assemblyName);
         
             string oaInstallationDir=string.Format(@"{0}\Telerik\OpenAccess ORM\bin\{1}", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), assemblyName);
   
@@ -305,20 +303,20 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
             {
                 return assemblyPath;
             }
-            else if (File.Exists(deletionLibDir))
+            else if (File.Exists(dalFolderAssemblyPath))
             {
-                AssemblyName assemblyVersion = AssemblyName.GetAssemblyName(deletionLibDir);
+                AssemblyName assemblyVersion = AssemblyName.GetAssemblyName(dalFolderAssemblyPath);
             
-                if(assemblyVersion.Version.ToString()==openAccessVersoin)
+                if(assemblyVersion.Version.ToString()==openAccessVersion)
                 {
-                  return  deletionLibDir;
+                  return  dalFolderAssemblyPath;
                 }
             }
             if (File.Exists(oaInstallationDir))
             {
                  AssemblyName assemblyVersion = AssemblyName.GetAssemblyName(oaInstallationDir);
 
-                 if (assemblyVersion.Version.ToString() == openAccessVersoin)
+                 if (assemblyVersion.Version.ToString() == openAccessVersion)
                  {
                      return oaInstallationDir;
                  }

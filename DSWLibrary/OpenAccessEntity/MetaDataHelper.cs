@@ -179,8 +179,7 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
         internal static bool IsRequiredProperty(string propertyName, object metaModelObject, string entityName)
         
         {
-            object metaModel = metaModelObject;
-            object tables = MetaDataHelper.GetDataBaseTables(metaModel);
+            object tables = MetaDataHelper.GetDataBaseTables(metaModelObject);
 
             if (tables != null)
             {

@@ -21,7 +21,7 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
         /// <param name="isIdentity">Defines if the passed Property is identity.</param>
         public Property(string name, bool propertyIsTitle, bool propertyIsDescription, Type returnType, Object metaModelObject, Type parentEntity, bool isIdentity)
         {
-            // Assignment order matters. Name, _metaModelObject and _parnetEntity must be set
+            // Assignment order matters. Name, _metaModelObject and _parentEntity must be set
             // before IsRequired is computed below.
             this.Name = name;
             this.IsTitle = propertyIsTitle;
@@ -29,11 +29,11 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
             this.ReturnType = returnType;
 
             this._metaModelObject = metaModelObject;
-            this._parnetEntity = parentEntity;
+            this._parentEntity = parentEntity;
             // The lookup uses the parent's short type Name, not its FullName. parentEntity must
             // not be null, or this line throws. The result is fixed at construction, though the
             // public setter can overwrite it later.
-            this.IsRequired = MetaDataHelper.IsRequiredProperty(this.Name, this._metaModelObject, this._parnetEntity.Name);
+            this.IsRequired = MetaDataHelper.IsRequiredProperty(this.Name, this._metaModelObject, this._parentEntity.Name);
             // The identity flag comes from the caller and is not looked up in the meta model. It
             // must agree with the identity list the caller used.
             this.IsIdentity = isIdentity;
@@ -46,7 +46,7 @@ namespace Telerik.OpenAccess.DSW.OpenAccessEntity
         /// <summary>
         /// This holds the parent type that is needed for the IsRequired lookup in the constructor.
         /// </summary>
-        public Type _parnetEntity = null;
+        public Type _parentEntity = null;
 
         #endregion
 

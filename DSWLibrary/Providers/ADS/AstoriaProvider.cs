@@ -447,10 +447,8 @@ namespace Telerik.OpenAccess.DSW.Providers.ADS
             TemplateParametersBase templateParameters = new DalDataServiceKeysParameters(templateContent, parameters.DalNameSpace, entities);
 
 
-            string result = string.Empty;
-            IProviderResultFile resultFile = null;
-            result = TemplateGenerator.GenerateTemplate(templateParameters);
-            resultFile = resultProject.CreateResultFile(result);
+            string result = TemplateGenerator.GenerateTemplate(templateParameters);
+            IProviderResultFile resultFile = resultProject.CreateResultFile(result);
             // The keys file goes to DalDataServiceKeysFiles so it lands in the DAL project, not
             // among the service's ProjectFiles.
             resultProject.DalDataServiceKeysFiles.Add(fileName, resultFile);
@@ -464,10 +462,8 @@ namespace Telerik.OpenAccess.DSW.Providers.ADS
         /// </summary>
         private IProviderResultProject GenerateContent(IProviderResultProject resultProject, TemplateParametersBase templateParameters, string fileName)
         {
-            string result = string.Empty;
-            IProviderResultFile resultFile = null;
-            result = TemplateGenerator.GenerateTemplate(templateParameters);
-            resultFile = resultProject.CreateResultFile(result);
+            string result = TemplateGenerator.GenerateTemplate(templateParameters);
+            IProviderResultFile resultFile = resultProject.CreateResultFile(result);
             resultProject.ProjectFiles.Add(fileName, resultFile);
             return resultProject;
         }

@@ -16,7 +16,7 @@ using Telerik.OpenAccess.DSW.Providers.Results.ResultFile;
 namespace Telerik.OpenAccess.DSW.Providers.APS
 {
     /// <summary>
-    /// Wizard step that writes four files for an Atom feed service: data helper, .svc markup,
+    /// Provider that writes four files for an Atom feed service: data helper, .svc markup,
     /// code-behind and contract.
     /// </summary>
     public class ATOMPubProvider : ProviderBase<ATOMPubProviderParameter>, IConfigurableProvider
@@ -51,7 +51,7 @@ namespace Telerik.OpenAccess.DSW.Providers.APS
         /// Paths depend on the add-in kind: Addin09 points at the v3.0/v3.5 reference assemblies,
         /// Addin10 at .NETFramework\v4.0. Any other add-in gets an empty list.
         /// </summary>
-        public override System.Collections.Generic.List<string> RequiredReferences
+        public override List<string> RequiredReferences
         {
             get
             {
@@ -250,7 +250,7 @@ namespace Telerik.OpenAccess.DSW.Providers.APS
         #endregion
 
         /// <summary>
-        /// Entry point of this step. Feed fields are set on the selected entities before any file
+        /// Entry point of this provider. Feed fields are set on the selected entities before any file
         /// is written, because the code-behind template reads them.
         /// </summary>
         public override IProviderResultProject Generate(ATOMPubProviderParameter parameters, List<IEntity> selectedEntities, List<IEntity> entities, string domainModelName)
@@ -452,11 +452,8 @@ namespace Telerik.OpenAccess.DSW.Providers.APS
         private IProviderResultProject GenerateContent(IProviderResultProject resultProject, TemplateParametersBase templateParameters, string fileName)
         {
             
-            string content = string.Empty;
-            IProviderResultFile providerResultFile = null;
-
-            content = TemplateGenerator.GenerateTemplate(templateParameters);
-            providerResultFile = resultProject.CreateResultFile(content);
+            string content = TemplateGenerator.GenerateTemplate(templateParameters);
+            IProviderResultFile providerResultFile = resultProject.CreateResultFile(content);
 
             resultProject.ProjectFiles.Add(fileName, providerResultFile);
 

@@ -44,32 +44,32 @@ namespace Telerik.OpenAccess.DSW.Providers.RCS
                 {
                     // Addin09 targets the 3.x reference assemblies: ServiceModel and
                     // Runtime.Serialization live under v3.0, and ServiceModel.Web only under v3.5.
-                    string referenceAssembly1 =
+                    string serviceModelPath =
                        string.Format(@"{0}\Reference Assemblies\Microsoft\Framework\v3.0\System.ServiceModel.dll", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
 
-                    string referenceAssembly2 =
+                    string serviceModelWebPath =
                       string.Format(@"{0}\Reference Assemblies\Microsoft\Framework\v3.5\System.ServiceModel.Web.dll", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
 
-                    string referenceAssembly3 =
+                    string runtimeSerializationPath =
                         string.Format(@"{0}\Reference Assemblies\Microsoft\Framework\v3.0\System.Runtime.Serialization.dll", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
                        
-                    requiredReferences.Add(referenceAssembly1);
-                    requiredReferences.Add(referenceAssembly2);
-                    requiredReferences.Add(referenceAssembly3);
+                    requiredReferences.Add(serviceModelPath);
+                    requiredReferences.Add(serviceModelWebPath);
+                    requiredReferences.Add(runtimeSerializationPath);
                 }
                 else if (addin is Addin10 && requiredReferences.Count == 0)
                 {
-                    string referenceAssembly1 =
+                    string serviceModelPath =
                     string.Format(@"{0}\Reference Assemblies\Microsoft\Framework\.NETFramework\v4.0\System.ServiceModel.dll", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
 
-                    string referenceAssembly2 =
+                    string serviceModelWebPath =
                         string.Format(@"{0}\Reference Assemblies\Microsoft\Framework\.NETFramework\v4.0\System.ServiceModel.Web.dll", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
-                     string referenceAssembly3 =
+                     string runtimeSerializationPath =
                         string.Format(@"{0}\Reference Assemblies\Microsoft\Framework\.NETFramework\v4.0\System.Runtime.Serialization.dll", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
 
-                    requiredReferences.Add(referenceAssembly1);
-                    requiredReferences.Add(referenceAssembly2);
-                    requiredReferences.Add(referenceAssembly3);
+                    requiredReferences.Add(serviceModelPath);
+                    requiredReferences.Add(serviceModelWebPath);
+                    requiredReferences.Add(runtimeSerializationPath);
                 }
 
                 // The cached list itself is returned, so changes made by a caller persist between

@@ -86,10 +86,10 @@ namespace Telerik.OpenAccess.DSW.Providers.WES
                         // Built from the Program Files folder of the running process, so on a
                         // 64-bit system a 32-bit host and a 64-bit host resolve different roots.
                         string serviceModel = string.Format(@"{0}\Reference Assemblies\Microsoft\Framework\v3.0\System.ServiceModel.dll", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles)),
-                                 dataSericalization = string.Format(@"{0}\Reference Assemblies\Microsoft\Framework\v3.0\System.Runtime.Serialization.dll", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
+                                 runtimeSerialization = string.Format(@"{0}\Reference Assemblies\Microsoft\Framework\v3.0\System.Runtime.Serialization.dll", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
 
                         requiredReferences.Add(serviceModel);
-                        requiredReferences.Add(dataSericalization);
+                        requiredReferences.Add(runtimeSerialization);
                     }
                 }
                 else if (this.addin is Addin10)
@@ -97,10 +97,10 @@ namespace Telerik.OpenAccess.DSW.Providers.WES
                     if (this.requiredReferences.Count == 0)
                     {
                         string serviceModel = string.Format(@"{0}\Reference Assemblies\Microsoft\Framework\.NETFramework\v4.0\System.ServiceModel.dll", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles)),
-                                 dataSericalization = string.Format(@"{0}\Reference Assemblies\Microsoft\Framework\.NETFramework\v4.0\System.Runtime.Serialization.dll", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
+                                 runtimeSerialization = string.Format(@"{0}\Reference Assemblies\Microsoft\Framework\.NETFramework\v4.0\System.Runtime.Serialization.dll", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
 
                         requiredReferences.Add(serviceModel);
-                        requiredReferences.Add(dataSericalization);
+                        requiredReferences.Add(runtimeSerialization);
                     }
                 }
 

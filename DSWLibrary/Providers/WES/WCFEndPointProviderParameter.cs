@@ -4,7 +4,7 @@ using Telerik.OpenAccess.DSW.Core.ProjectDependency;
 namespace Telerik.OpenAccess.DSW.Providers.WES
 {
     /// <summary>
-    /// Plain holder for the step's values. Setters store whatever they are given without checks, so
+    /// Plain holder for the provider's values. Setters store whatever they are given without checks, so
     /// null or empty names reach any reader.
     /// </summary>
     public class WCFEndPointProviderParameter:IProviderParameter,IDalEditorParameter
