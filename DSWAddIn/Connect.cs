@@ -17,6 +17,8 @@ using Telerik.OpenAccess.DSW.Core.ServicesRegisteration;
 using Telerik.OpenAccess.DSW.Core.IoC.Unity;
 using Telerik.OpenAccess.DSW.Core.IoC;
 using Telerik.OpenAccess.DSW.ExceptionHandling;
+using Telerik.OpenAccess.DSW.Presenter.CustomDataSource;
+using Telerik.OpenAccess.DSW.Presenter.IViews;
 
 namespace DSWAddIn
 {
@@ -79,10 +81,10 @@ namespace DSWAddIn
             // click does nothing.
             Window win = applicationObject.Windows.Item(Constants.vsWindowKindSolutionExplorer);
             UIHierarchy tree = win.Object as UIHierarchy;
-            object[] selectedsItems = tree.SelectedItems as object[];
-            if (selectedsItems.Length > 0)
+            object[] selectedItems = tree.SelectedItems as object[];
+            if (selectedItems.Length > 0)
             {
-                UIHierarchyItem hItem = selectedsItems[0] as UIHierarchyItem;
+                UIHierarchyItem hItem = selectedItems[0] as UIHierarchyItem;
 
                 // The selected node must be a ProjectItem (the model file); its project is the
                 // input project, and its child items are searched for the context class source.
@@ -98,7 +100,7 @@ namespace DSWAddIn
 
                 // Menu captions are project titles, so the output project is matched by either
                 // project name or project file name.
-                IVsObject provider = vsSolution.Items.Find(p => p.Name.Equals(oCommandBarControl.Caption)
+                IVsObject outputProject = vsSolution.Items.Find(p => p.Name.Equals(oCommandBarControl.Caption)
                                                                 || Path.GetFileName(p.FilePath).Equals(oCommandBarControl.Caption));
 
                 // The project is built first so its output assembly reflects the current model
@@ -125,10 +127,10 @@ namespace DSWAddIn
 
 
                 helper.CustomerDALPickerFrom = new CustomerDALPicker(dal, vsSolution, helper, addinFactory.Addin);
-                helper.CustomerDALPickerFrom.SelectedInputProject = new Telerik.OpenAccess.DSW.Presenter.CustomDataSource.CustomerDalPickerSource(currentProject);
-                helper.CustomerDALPickerFrom.SelectedOutputProject = new Telerik.OpenAccess.DSW.Presenter.CustomDataSource.CustomerDalPickerSource(provider);
+                helper.CustomerDALPickerFrom.SelectedInputProject = new CustomerDalPickerSource(currentProject);
+                helper.CustomerDALPickerFrom.SelectedOutputProject = new CustomerDalPickerSource(outputProject);
 
-                helper.DiscovererChooserForm = new DiscovererChooser(dal, provider, currentProject, helper, addinFactory.Addin);
+                helper.DiscovererChooserForm = new DiscovererChooser(dal, outputProject, currentProject, helper, addinFactory.Addin);
 
                 parentForm.Helper = helper;
 
@@ -136,13 +138,13 @@ namespace DSWAddIn
                 if (helper.CustomerDALPickerFrom.NavigateToNextScreen())
                 {
                     helper.DiscovererChooserForm.SelectedModel = modelType;
-                    helper.DiscovererChooserForm.DiscovereType = Telerik.OpenAccess.DSW.Presenter.IViews.DiscovereType.ByModel;
+                    helper.DiscovererChooserForm.DiscovereType = DiscovereType.ByModel;
 
                
                     // The popup two levels up sets the mode: "Run The Wizard" opens the dialog at
                     // the discoverer step, and any other caption runs every step without showing
                     // it.
-                    if ((oCommandBarControl.Parent.Parent as CommandBarPopup).Caption.Equals("Run The Wizard"))
+                    if ((oCommandBarControl.Parent.Parent as CommandBarPopup).Caption.Equals(runWizardCaption))
                     {
                         parentForm.GoTo(helper.DiscovererChooserForm);
                         parentForm.ShowDialog();
@@ -155,7 +157,7 @@ namespace DSWAddIn
 
                         // The provider type is the caption of the popup four levels up, so the
                         // menu nesting depth must not change.
-                        string provderType = ((oCommandBarControl.Parent.Parent as CommandBarPopup).Parent.Parent as CommandBarPopup).Caption;
+                        string providerType = ((oCommandBarControl.Parent.Parent as CommandBarPopup).Parent.Parent as CommandBarPopup).Caption;
 
 
                         if (helper.DiscovererChooserForm.NavigateToNextScreen())
@@ -165,7 +167,7 @@ namespace DSWAddIn
                                 helper.DataServicePickerForm.ConsumeWithSL3Application = true;
                             }
 
-                            helper.DataServicePickerForm.ProviderListSelectedValue = provderType;
+                            helper.DataServicePickerForm.ProviderListSelectedValue = providerType;
                             // Each step runs only if the previous one navigated forward; a refused
                             // step ends the run silently.
                             if (helper.DataServicePickerForm.NavigateToNextScreen())
@@ -264,7 +266,7 @@ namespace DSWAddIn
             {
                 // Any failure in the wizard is shown in a message box instead of reaching the
                 // host; the Manager is created only for that effect.
-                Manager myManager = new Manager(ex.Message, "An Error has been encountered!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                new Manager(ex.Message, "An Error has been encountered!", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -280,11 +282,11 @@ namespace DSWAddIn
         {
             Window win = applicationObject.Windows.Item(Constants.vsWindowKindSolutionExplorer);
             UIHierarchy tree = win.Object as UIHierarchy;
-            object[] selectedsItems = tree.SelectedItems as object[];
+            object[] selectedItems = tree.SelectedItems as object[];
 
             // Each item overwrites the visibility, so the last selected item decides it; with no
             // selection the visibility stays as it was.
-            foreach (UIHierarchyItem item in selectedsItems)
+            foreach (UIHierarchyItem item in selectedItems)
             {
                 if (Path.GetExtension(item.Name).ToLower().Equals(".rlinq"))
                 {
@@ -312,15 +314,15 @@ namespace DSWAddIn
         {
             foreach (ProjectItem item in subItems)
             {
-                string typName = string.Empty;
+                string typeName = string.Empty;
                 foreach (Type type in dalAssembly.GetTypes())
                 {
                     // Only the direct base type is checked, and only by name, so a context derived
                     // through an intermediate class is not found.
                     if (type.BaseType != null && type.BaseType.Name.Equals("OpenAccessContext"))
                     {
-                        typName = type.Name;
-                        string value = string.Format("public partial class {0} : OpenAccessContext", typName);
+                        typeName = type.Name;
+                        string value = string.Format("public partial class {0} : OpenAccessContext", typeName);
                         string sourceFile = (item.Properties.Item("FullPath")).Value.ToString();
                         string fileContent = string.Empty;
                         // The file is read again for every candidate type.
@@ -430,30 +432,28 @@ namespace DSWAddIn
             return null;
         }
 
-        private void AddWebProjectMenuItems(CommandBarPopup commandBarPopupControlItem, List<Telerik.OpenAccess.DSW.Presenter.CustomDataSource.CustomerDalPickerSource> outputProjects)
+        private void AddWebProjectMenuItems(CommandBarPopup commandBarPopupControlItem, List<CustomerDalPickerSource> outputProjects)
         {
             // Positions are 1-based, and count advances even when an item already exists, so each
             // project keeps its index + 1 as its position.
             int count = 1;
-            foreach(Telerik.OpenAccess.DSW.Presenter.CustomDataSource.CustomerDalPickerSource projectItem in outputProjects)
+            foreach(CustomerDalPickerSource projectItem in outputProjects)
             {
                 // Existing items with the same caption are reused, so repeated selection changes
                 // do not add duplicates.
-                CommandBarControl subCommandBarControlItem = GetCommanBarControlItem(commandBarPopupControlItem, projectItem.Title);
-                if (subCommandBarControlItem == null)
+                if (GetCommanBarControlItem(commandBarPopupControlItem, projectItem.Title) == null)
                 {
-                    subCommandBarControlItem =
-                        AddCommandBarControl(commandBarPopupControlItem, projectItem.Title, count, true);
+                    AddCommandBarControl(commandBarPopupControlItem, projectItem.Title, count, true);
                 }
                 count++;
                 
             }
         }
 
-        private List<Telerik.OpenAccess.DSW.Presenter.CustomDataSource.CustomerDalPickerSource> FillOutputProjects()
+        private List<CustomerDalPickerSource> FillOutputProjects()
         {
             VsSolution vsSolution = new VsSolution(applicationObject.Solution);
-            List<Telerik.OpenAccess.DSW.Presenter.CustomDataSource.CustomerDalPickerSource> retValue = new List<Telerik.OpenAccess.DSW.Presenter.CustomDataSource.CustomerDalPickerSource>();
+            List<CustomerDalPickerSource> retValue = new List<CustomerDalPickerSource>();
 
             foreach (IVsObject item in vsSolution.Items)
             {
@@ -461,7 +461,7 @@ namespace DSWAddIn
                 // projects.
                 if (IsOutputProject(item))
                 {
-                    retValue.Add(new Telerik.OpenAccess.DSW.Presenter.CustomDataSource.CustomerDalPickerSource(item));
+                    retValue.Add(new CustomerDalPickerSource(item));
                 }
             }
             return retValue;

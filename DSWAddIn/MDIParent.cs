@@ -274,17 +274,17 @@ namespace DSWAddIn {
         /// Loads next form of the wizard and switch steps status if finish is reached
         /// </summary>
         private void ButtonNext_Click(object sender, EventArgs e) {
-            FormBase parameterColumnValidation;
+            FormBase nextForm;
             // The button text selects the action, so it must stay exactly "Next" or "Finish".
             switch (btnNext.Text) {
                 case "Next":
                     // The current step validates its input first; a false result keeps the wizard
                     // on the same page.
                     if (GetCurrentForm().NavigateToNextScreen()) {
-                        parameterColumnValidation = GetNextForm();
-                        if (parameterColumnValidation != null) {
+                        nextForm = GetNextForm();
+                        if (nextForm != null) {
                             btnBack.Enabled = true;
-                            LoadChildForm(1, 0, parameterColumnValidation, true);
+                            LoadChildForm(1, 0, nextForm, true);
                         }
                     }
                     break;
