@@ -41,7 +41,7 @@ namespace DSWAddIn
         /// Alternate caption with an access-key ampersand, so the existing menu can be matched
         /// whichever form it carries.
         /// </summary>
-        private const string telerikMenuCaption2 = "Teleri&k";
+        private const string telerikMenuAccessKeyCaption = "Teleri&k";
 
         DTE2 applicationObject;
         AddIn addInInstance;

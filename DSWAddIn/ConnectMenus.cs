@@ -35,7 +35,7 @@ namespace DSWAddIn
 
             // The command goes into the Telerik menu, which another add-in may have made already.
             CommandBar menuBar = ((CommandBars)applicationObject.CommandBars)["MenuBar"];
-            CommandBarPopup telerikMenu = GetCommanControlPopupItem(menuBar, telerikMenuCaption) ?? GetCommanControlPopupItem(menuBar, telerikMenuCaption2)
+            CommandBarPopup telerikMenu = GetCommanControlPopupItem(menuBar, telerikMenuCaption) ?? GetCommanControlPopupItem(menuBar, telerikMenuAccessKeyCaption)
                 ?? AddCommandBarPopupControl(menuBar, telerikMenuCaption, menuBar.Controls.Count + 1, false);
             object[] contextGUIDS = new object[] { };
             try
